@@ -57,6 +57,7 @@ namespace GodLab.Tests
             var output = new StringWriter();
             Console.SetOut(output);
             var health = SpawnDamagedPlayer();
+            new Main().OnUpdate();
             FindSwitch().Press();
             Assert.Equal("Mortal 100/100", Describe(health));
             Assert.Contains("[Warning] GodLab Mod: God Mode: OFF", output.ToString());
